@@ -35,7 +35,7 @@ namespace PlatformerGSM
         string[] Grunt = new string[] { "X", "Grunt", "X" };
         string[] Grunt2 = new string[] { "X", "Grunt", "Grunt" };
         string[] Crasher = new string[] { "X", "Crasher", "X" };
-        string[] Crasher2 = new string[] { "Crasher", "Crahser", "X" };
+        string[] Crasher2 = new string[] { "Crasher", "Crasher", "X" };
 
         #endregion
         #region Hazards
