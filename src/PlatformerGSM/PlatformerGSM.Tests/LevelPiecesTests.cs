@@ -86,7 +86,11 @@ namespace PlatformerGSM.Tests
             float waited = 0;
             while (level.CurrentLives == 3 && waited < 900)
             {
-                fixture.Step(level, 1.0f, GameFixture.Pad(Buttons.B), i => level.Player.Position = new Vector2(1150, 240), 0.1f);
+                fixture.Step(level, 1.0f, GameFixture.Pad(Buttons.B), i =>
+                {
+                    level.Player.Position = new Vector2(1150, 240);
+                    level.Player.velocity = Vector2.Zero;
+                }, 0.1f);
                 waited += 1.0f;
             }
 

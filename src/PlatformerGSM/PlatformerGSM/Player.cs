@@ -36,9 +36,9 @@ namespace PlatformerGSM
         // Speeds in pixels per second, and the pull down in pixels per second per second.
         private const float MoveSpeed = 300.0f;
         private const float ClimbSpeed = 150.0f;
-        private const float JumpLaunchVelocity = -1000.0f;
-        private const float GravityAcceleration = 2000.0f;
-        private const float MaxFallSpeed = 800.0f;
+        private const float JumpLaunchVelocity = -1250.0f;
+        private const float GravityAcceleration = 2500.0f;
+        private const float MaxFallSpeed = 900.0f;
 
         // How long an attack plays, and how long a hit player can't be hit again, in seconds.
         private const float AttackTime = 0.3f;
