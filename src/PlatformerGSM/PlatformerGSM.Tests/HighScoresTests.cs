@@ -1,6 +1,4 @@
-using System;
 using System.IO;
-using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using PlatformerGSM;
 using Xunit;
