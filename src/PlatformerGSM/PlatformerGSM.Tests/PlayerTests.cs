@@ -1,4 +1,6 @@
+using System;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using PlatformerGSM;
 using Xunit;
@@ -36,6 +38,31 @@ namespace PlatformerGSM.Tests
 
             Assert.Equal(kills, level.CurrentCombo);
             Assert.Equal(3, level.CurrentLives);
+        }
+
+        [Fact]
+        public void AStrikerPastTheFieldAttacksAgainAfterItsAttack()
+        {
+            // It stands still here, so that its attack loop has the time to come round.
+            Level level = fixture.NewLevel();
+            Enemy striker = new Enemy(level, new Vector2(700, 422), "Striker");
+            striker.MoveSpeed = 0;
+            SpriteBatch spriteBatch = new SpriteBatch(fixture.Game.GraphicsDevice);
+            GameTime frame = new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(GameFixture.Frame));
+
+            int attacks = 0;
+            bool attacking = false;
+            spriteBatch.Begin();
+            for (int i = 0; i < 20 * 60; i++)
+            {
+                striker.Update(frame);
+                striker.Draw(frame, spriteBatch);
+                if (striker.IsAttacking && !attacking)
+                    attacks++;
+                attacking = striker.IsAttacking;
+            }
+            spriteBatch.End();
+            Assert.Equal(2, attacks);
         }
 
         [Fact]

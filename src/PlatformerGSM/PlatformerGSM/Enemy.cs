@@ -518,6 +518,7 @@ namespace PlatformerGSM
                             {
                                 sprite.PlayAnimation(idleAnimation);
                                 IsBlocking = true;
+                                wasAttacking = false;
                             }
                         }
                     }
