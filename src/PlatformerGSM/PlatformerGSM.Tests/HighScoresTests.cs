@@ -74,5 +74,18 @@ namespace PlatformerGSM.Tests
             Assert.Equal(new[] { 0, 5000, 4000, 3000, 1000, 0 }, HighScores.Scores[0..6]);
             Assert.Equal(new[] { "Normal", "Easy", "Easy", "Easy", "Easy", "Normal" }, HighScores.Difficulty[0..6]);
         }
+
+        [Fact]
+        public void TheComboRunningAtTheDeathCountsInTheScore()
+        {
+            // Two kills and no hit since: 100 for Easy, 1000 a kill of the biggest combo, 100 a second.
+            Level level = fixture.NewLevel(39);
+            level.CurrentDifficulty = "Easy";
+            level.CurrentCombo = 2;
+            level.OnPlayerKilled(null);
+
+            Assert.Equal(2, level.BiggestCombo);
+            Assert.Equal(100 + 2000 + 3900, level.CurrentHighScore);
+        }
     }
 }

@@ -1501,6 +1501,10 @@ namespace PlatformerGSM
         /// </param>
         public void OnPlayerKilled(Enemy killedBy)
         {
+            if (CurrentCombo > BiggestCombo)
+            {
+                BiggestCombo = CurrentCombo;
+            }
             if (CurrentDifficulty == Difficulty[0])
             {
                 comboCombined = BiggestCombo * multiplierCombo[0];
