@@ -205,9 +205,9 @@ namespace PlatformerGSM
                     EasyTopRow[i + 4] = Block1f[1];
                     EasyTopRow[i + 5] = Block1f[2];
 
-                    EasyMidRow[i] = Spikes[0];
-                    EasyMidRow[i + 1] = Spikes[1];
-                    EasyMidRow[i + 2] = Spikes[2];
+                    EasyMidRow[i] = Spikes2[0];
+                    EasyMidRow[i + 1] = Spikes2[1];
+                    EasyMidRow[i + 2] = Spikes2[2];
                     EasyMidRow[i + 3] = NoBlock[0];
                     EasyMidRow[i + 4] = NoBlock[1];
                     EasyMidRow[i + 5] = NoBlock[2];
@@ -291,9 +291,9 @@ namespace PlatformerGSM
                     NormalTopRow[i + 4] = Block1f[1];
                     NormalTopRow[i + 5] = Block1f[2];
 
-                    NormalMidRow[i] = Spikes[0];
-                    NormalMidRow[i + 1] = Spikes[1];
-                    NormalMidRow[i + 2] = Spikes[2];
+                    NormalMidRow[i] = Spikes2[0];
+                    NormalMidRow[i + 1] = Spikes2[1];
+                    NormalMidRow[i + 2] = Spikes2[2];
                     NormalMidRow[i + 3] = NoBlock[0];
                     NormalMidRow[i + 4] = NoBlock[1];
                     NormalMidRow[i + 5] = NoBlock[2];
