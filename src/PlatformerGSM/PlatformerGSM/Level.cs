@@ -143,7 +143,7 @@ namespace PlatformerGSM
             // Player Defaults
             CurrentMoveSpeed = Level.MoveSpeed[0];   // initializing movespeed
             CurrentDeathSpeedY = Level.DeathSpeedY[0]; // initializing fall speed
-            CurrentLives = 3; // 3 total (1 taken out instantly)
+            CurrentLives = TotalLives; // 3 total (1 taken out instantly)
             CurrentCombo = 0; // default combo of 0
             CurrentHighScore = 0;
 
@@ -565,7 +565,7 @@ namespace PlatformerGSM
             // Pause while the player is dead or time is expired.
             if (!Player.IsAlive)
             {
-                CurrentLives = TotalLives - TotalLives;
+                CurrentLives = 0;
                 // Still want to perform physics on the player.
                 Player.ApplyPhysics(gameTime);
             }
@@ -1619,14 +1619,11 @@ namespace PlatformerGSM
 
         private string gamertag(PlayerIndex player)
         {
-            string tag;
-
             foreach (Microsoft.Xna.Framework.GamerServices.SignedInGamer gamer in Microsoft.Xna.Framework.GamerServices.SignedInGamer.SignedInGamers)
             {
                 if (gamer.PlayerIndex == player)
                 {
-                    tag = gamer.Gamertag;
-                    return tag;
+                    return gamer.Gamertag;
                 }
             }
             return null;
