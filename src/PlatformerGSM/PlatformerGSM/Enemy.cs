@@ -436,8 +436,8 @@ namespace PlatformerGSM
             float elapsed = (float)gameTime.ElapsedGameTime.TotalSeconds;
 
             float upcomingWorldX = Position.X + (localBounds.Width / 2 * (int)direction);
-            int upcomingTileX = (int)Math.Floor(upcomingWorldX / 128.0f) - (int)direction;
-            int tileY = (int)Math.Floor(Position.Y / 102.0f);
+            int upcomingTileX = (int)Math.Floor(upcomingWorldX / Tile.Width) - (int)direction;
+            int tileY = (int)Math.Floor(Position.Y / Tile.Height);
 
             //Check if an edge killed enemy is off the screen
             //Destroy it so it doesn't effect game
