@@ -70,9 +70,10 @@ namespace PlatformerGSM.Tests
             level.CurrentDifficulty = "Easy";
             level.OnPlayerKilled(null);
 
-            Assert.Equal(new[] { "n", "a", "Guest", "b", "c", "d" }, HighScores.PlayerNames[0..6]);
-            Assert.Equal(new[] { 0, 5000, 4000, 3000, 1000, 0 }, HighScores.Scores[0..6]);
-            Assert.Equal(new[] { "Normal", "Easy", "Easy", "Easy", "Easy", "Normal" }, HighScores.Difficulty[0..6]);
+            // The lowest Easy row drops; the Normal row after the Easy rows stays where it was.
+            Assert.Equal(new[] { "n", "a", "Guest", "b", "d", "---" }, HighScores.PlayerNames[0..6]);
+            Assert.Equal(new[] { 0, 5000, 4000, 3000, 0, 0 }, HighScores.Scores[0..6]);
+            Assert.Equal(new[] { "Normal", "Easy", "Easy", "Easy", "Normal", "Insane" }, HighScores.Difficulty[0..6]);
         }
 
         [Fact]

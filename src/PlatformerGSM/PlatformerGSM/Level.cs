@@ -1561,7 +1561,7 @@ namespace PlatformerGSM
                 {
                     if (newHighScoreData.hsDifficulty == HighScores.Difficulty[i])
                     {
-                        for (int j = 18; j >= i; j--)
+                        for (int j = Array.LastIndexOf(HighScores.Difficulty, newHighScoreData.hsDifficulty) - 1; j >= i; j--)
                         {
                             HighScores.PlayerNames[j + 1] = HighScores.PlayerNames[j];
                             HighScores.Scores[j + 1] = HighScores.Scores[j];
