@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
+using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using PlatformerGSM;
 using Xunit;
@@ -87,6 +90,28 @@ namespace PlatformerGSM.Tests
 
             Assert.Equal(2, level.BiggestCombo);
             Assert.Equal(100 + 2000 + 3900, level.CurrentHighScore);
+        }
+
+        [Fact]
+        public void ADeathBetweenTwoSpikesIsSavedOnce()
+        {
+            SetTable(new string[0], new int[0], new[] { "Easy", "Easy", "Easy", "Easy", "Easy" });
+            Level level = fixture.StartRun("Easy");
+            GameFixture.FillRows(level, "Easy", "Spike", 4);
+            level.CurrentLives = 1;
+            // Out of reach until two spikes have come, then held between them, touching both.
+            List<Enemy> enemies = (List<Enemy>)typeof(Level).GetField("enemies", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(level);
+            System.Action<int> betweenTwoSpikes = i =>
+            {
+                List<Enemy> spikes = enemies.FindAll(enemy => enemy.cEnemyType == "Spike");
+                level.Player.Position = spikes.Count < 2 ? new Vector2(200, 100)
+                    : new Vector2((spikes[0].Position.X + spikes[1].Position.X) / 2, 400);
+            };
+            for (int i = 0; i < 20 * 60 && level.Player.IsAlive; i++)
+                fixture.Step(level, GameFixture.Frame, GameFixture.Pad(), betweenTwoSpikes);
+
+            Assert.False(level.Player.IsAlive);
+            Assert.Equal(new[] { "Guest", "---" }, HighScores.PlayerNames[0..2]);
         }
     }
 }

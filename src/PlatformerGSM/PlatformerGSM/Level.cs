@@ -1321,7 +1321,7 @@ namespace PlatformerGSM
                     if (enemy.AttackBounds.Intersects(player.BoundingRectangle)
                         && enemy.cEnemyType != (enemy.EnemyType[6]))
                     {
-                        if (!player.IsInvincible && enemy.IsAttacking
+                        if (player.IsAlive && !player.IsInvincible && enemy.IsAttacking
                             && !player.IsBlocking)
                         {
                             if (CurrentLives > 1)
@@ -1348,7 +1348,7 @@ namespace PlatformerGSM
                     else if (enemy.AttackBounds.Intersects(player.BoundingRectangle) &&
                             enemy.cEnemyType == enemy.EnemyType[6] &&
                             player.Velocity.Y >= 0 &&
-                            !player.IsInvincible && enemy.IsAttacking
+                            player.IsAlive && !player.IsInvincible && enemy.IsAttacking
                             && !player.IsBlocking)
                     {
                         if (CurrentLives > 1)
